@@ -61,8 +61,10 @@ public class CollisionManager : MonoBehaviour
 					                                        
 										if (distance.magnitude * bias < Mathf.Abs (localScale - otherRadius)) {
 												// The news item is queued before Acquire so it still
-												// refers to the acquired company's name.
-												FindObjectOfType<Newsfeed> ().QueueNews (new NewsItem (company, other));
+												// refers to the acquired company's name; only a takeover
+												// that happens, while the round runs, makes the news.
+												if (GameLogic.runGame)
+														FindObjectOfType<Newsfeed> ().QueueNews (new NewsItem (company, other));
 												company.Acquire (other);
 												if (company.isPlayer) {
 														RandomSoundEffect.playSound = true;
