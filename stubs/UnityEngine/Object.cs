@@ -176,6 +176,8 @@ namespace UnityEngine
 		{
 			if (activeSelf == value)
 				return;
+			foreach (var text in GetComponentsInChildren<UI.Text> ())
+				text.printed = null;
 			activeSelf = value;
 			// An awakened source that plays on awake starts again when its object is shown.
 			foreach (var source in GetComponentsInChildren<AudioSource> ())
@@ -204,13 +206,8 @@ namespace UnityEngine
 		// This object and its active children.
 		public T[] GetComponentsInChildren<T> ()
 		{
-			return !activeInHierarchy ? new T[0] : GetComponents<T> ()
+			return !activeInHierarchy ? new T[0] : components.OfType<T> ()
 				.Concat (transform.children.SelectMany (t => t.gameObject.GetComponentsInChildren<T> ())).ToArray ();
-		}
-
-		T[] GetComponents<T> ()
-		{
-			return components.OfType<T> ().ToArray ();
 		}
 
 		public static GameObject Find (string name)

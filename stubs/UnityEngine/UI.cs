@@ -4,14 +4,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-	// Each change of the text is printed on the screen.
+	// Each change of the text, and its first setting after its object was hidden, is printed.
 	public class Text : Behaviour
 	{
 		string shown = "";
+		internal string printed = "";
 
 		public string text {
 			get { return shown; }
-			set { shown = Engine.Show (this, shown, value); }
+			set { printed = Engine.Show (this, printed, shown = value); }
 		}
 	}
 
