@@ -185,7 +185,7 @@ namespace UnityEngine
 			if (key.Key == ConsoleKey.Backspace || c == '\b' || c == (char)127) {
 				if (selected.text.Length > 0)
 					selected.text = selected.text.Substring (0, selected.text.Length - 1);
-			} else if (!char.IsControl (c) && c != 0) {
+			} else if (!char.IsControl (c)) {
 				selected.text += c;
 			}
 		}
