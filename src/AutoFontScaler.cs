@@ -18,8 +18,8 @@ public class AutoFontScaler : MonoBehaviour
 				// already set.
 				if (fontSize == 0) {
 						fontSize = textMesh.fontSize;
+						orgFontSize = fontSize;
 				}
-				orgFontSize = fontSize;
 
 		}
 	

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A pickup that is destroyed on its next Update after Remove is called, not at once.
+/// A pickup that is destroyed at the end of the frame in which Remove is called.
 /// </summary>
 public class Coin : MonoBehaviour
 {
@@ -25,8 +25,9 @@ public class Coin : MonoBehaviour
 
 		public void Remove ()
 		{
-				// The Destroy is deferred so the collision loop that calls this never touches an
-				// already destroyed object.
+				// Destroy takes effect at the end of the frame, so the collision loop that calls
+				// this never touches a destroyed object, and the coin can't be taken again next frame.
 				remove = true;
+				Destroy (gameObject);
 		}
 }

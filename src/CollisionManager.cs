@@ -46,8 +46,9 @@ public class CollisionManager : MonoBehaviour
 						// Check if we are close to any companies
 						foreach (var other in companies) {
 								// Only the strictly richer company of a pair can acquire the
-								// other; equal worth means neither can.
-								if ((company != other) && company.Worth > other.Worth) {
+								// other; equal worth means neither can, and a company
+								// acquired this frame can't be acquired again.
+								if ((company != other) && other.enabled && company.Worth > other.Worth) {
 										var distance = (company.transform.position - other.transform.position);
 										float otherRadius = other.GetComponent<SphereCollider> ().radius * other.transform.lossyScale.x;
 										float bias = 1.0f;

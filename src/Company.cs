@@ -86,6 +86,8 @@ public class Company : MonoBehaviour
 								// it can be respawned.
 								GameLogic.GameOver (other);
 						} else {
+								// Disabled at once, as the destroy waits for the frame's end.
+								other.enabled = false;
 								Destroy (other.transform.gameObject);
 						}
 				}

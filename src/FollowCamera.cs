@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves toward the target on x/y at three times the gap per second, then applies a further 25%
-/// lerp per frame.
+/// Moves toward the target, shifted by offset, on x/y at three times the gap per second, then
+/// applies a further 25% lerp per frame.
 /// </summary>
 public class FollowCamera : MonoBehaviour
 {
@@ -21,7 +21,7 @@ public class FollowCamera : MonoBehaviour
 		void Update ()
 		{
 				if (target) {
-						Vector3 posNoZ = transform.position;
+						Vector3 posNoZ = transform.position - offset;
 						// Copying the target's z makes the gap planar, so the camera's depth is
 						// never pulled toward the target.
 						posNoZ.z = target.transform.position.z;
@@ -30,7 +30,7 @@ public class FollowCamera : MonoBehaviour
 						interpVelocity = diff.magnitude * 3f;
 						
 						targetPos = transform.position + (diff).normalized * interpVelocity * Time.deltaTime;
-						transform.position = Vector3.Lerp (transform.position, targetPos + offset, 0.25f);
+						transform.position = Vector3.Lerp (transform.position, targetPos, 0.25f);
 				}
 		}
 }

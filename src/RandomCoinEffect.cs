@@ -51,9 +51,6 @@ public class RandomCoinEffect : MonoBehaviour {
 	{
 		if (playCoin) 
 		{
-			// Each play adds five more AudioSources to this object, so the components pile up over
-			// a session.
-			Awake();
 			random ();
 			
 			// The strict bounds skip exact values 0, 1, 2, 3, 4 and 5; those frames play no clip.

@@ -52,8 +52,6 @@ public class RandomSoundEffect : MonoBehaviour {
 	{
 		if (playSound) 
 		{
-			// Re-running Awake adds five new AudioSources on every chime.
-			Awake();
 			random ();
 			
 				// Each branch plays one chime without delay. A whole-number draw plays nothing.

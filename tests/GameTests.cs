@@ -224,6 +224,16 @@ public class GameTests
 		Assert.Equal (5, UnityEngine.Object.FindObjectsOfType<Coin> ().Length);
 		Frames (60);
 		Assert.Null (GameObject.Find ("CoinBurst(Clone)"));
+
+		// A coin that updates before the pickups is still taken once.
+		var manager = GameObject.Find ("GameManager");
+		var old = manager.GetComponent<CollisionManager> ();
+		manager.AddComponent<CollisionManager> ().deathParticle = old.deathParticle;
+		UnityEngine.Object.Destroy (old);
+		Frames (1);
+		UnityEngine.Object.FindObjectOfType<Coin> ().transform.position = Player.transform.position;
+		Frames (3);
+		Assert.Equal (5.2f, Player.Worth, 5);
 	}
 
 	[Fact]
@@ -375,15 +385,25 @@ public class GameTests
 		Camera.GetComponent<CameraController> ().Reset ();
 		Frames (1);
 		Assert.Equal (60, Camera.fieldOfView);
+
+		// An offset moves the view off the player on x/y and leaves its depth.
+		Camera.GetComponent<FollowCamera> ().offset = new Vector3 (1, -1, 2);
+		Frames (400);
+		eye = Camera.transform.position;
+		Assert.Equal (4.5f, eye.x, 1);
+		Assert.Equal (1.5f, eye.y, 1);
+		Assert.Equal (-10, eye.z);
 	}
 
 	[Fact]
 	public void SoundEffects_PlayOneClipAPerRequest ()
 	{
+		var sources = UnityEngine.Object.FindObjectsOfType<AudioSource> ().Length;
 		RandomSoundEffect.playSound = RandomCoinEffect.playCoin = true;
 		Frames (2);
 		Assert.Equal (1, Count ("sound: chime[1-5]\n"));
 		Assert.Equal (1, Count ("sound: coin[1-5]\n"));
+		Assert.Equal (sources, UnityEngine.Object.FindObjectsOfType<AudioSource> ().Length);
 	}
 
 	[Fact]
