@@ -53,9 +53,7 @@ public class AIController : MonoBehaviour
 		/// </summary>
 		private void CalculateAcceleration (float worthThreshold)
 		{
-				Vector3 direction;
-				Vector3 normalized = (target.transform.position - this.transform.position);
-				direction = normalized.normalized;
+				Vector3 direction = (target.transform.position - this.transform.position).normalized;
 
 				// Find companies around
 				Company[] companies = FindObjectsOfType<Company> ();
@@ -66,12 +64,11 @@ public class AIController : MonoBehaviour
 								continue;
 						}
 
-						var x = c.gameObject.transform.position;
-						// This is the true 2D distance on the x/y plane, not a squared value; z is
-						// ignored.
-						float distanceSqd = Mathf.Sqrt (Mathf.Pow (x.x - this.transform.position.x, 2) + Mathf.Pow (
+						var otherPosition = c.gameObject.transform.position;
+						// This is the true 2D distance on the x/y plane; z is ignored.
+						float distance = Mathf.Sqrt (Mathf.Pow (otherPosition.x - this.transform.position.x, 2) + Mathf.Pow (
 								c.gameObject.transform.position.y - this.transform.position.y, 2));
-						if (distanceSqd <= (GetComponent<SphereCollider> ().radius * 3)) {
+						if (distance <= (GetComponent<SphereCollider> ().radius * 3)) {
 								Vector3 influence = (c.gameObject.transform.position - transform.position).normalized;
 								// Each nearby threat subtracts a unit vector, so two threats
 								// outweigh the pull toward the target.
