@@ -20,7 +20,7 @@ public class PlayerController : MonoBehaviour
 				Vector3 direction3 = new Vector3 (Input.GetAxis ("Horizontal"), Input.GetAxis ("Vertical"));
 				// Unlike AI companies, the player's pull is fixed at 0.4 and is scaled again by
 				// Company.Acceleration.
-				direction = (Vector2)(direction3.normalized * PlayerAccelerationFactor);
+				direction = direction3.normalized * PlayerAccelerationFactor;
 
 				GetComponent<Company> ().Accelerate (direction);
 		}
