@@ -113,8 +113,8 @@ public class NameGeneration : MonoBehaviour
 				do {
 						// Every state reached is the last window of a trained name or is followed
 						// by a character, so the lookup has an entry.
-						List<char> startChar = markovData [substring];
-						c = startChar [random.Next (startChar.Count)];
+						List<char> nextChars = markovData [substring];
+						c = nextChars [random.Next (nextChars.Count)];
 			
 						if (c != '\0') {
 								name.Append (c);
