@@ -13,7 +13,7 @@ public class Newsfeed : MonoBehaviour
 		/// <summary>
 		/// The ticker starts off-screen at the right and scrolls left until it passes MinX.
 		/// </summary>
-		float count = MaxX;
+		float scrollX = MaxX;
 		const float MaxX = 1200f;
 		const float MinX = -1400f;
 		public bool canScroll = true;
@@ -30,13 +30,13 @@ public class Newsfeed : MonoBehaviour
 
 		void Update ()
 		{
-				if (count > MinX && canScroll) {
-						textNews.transform.localPosition = new Vector3 (count, textNews.transform.localPosition.y, 0);
-						count -= (Time.deltaTime) * speedOfNews;
+				if (scrollX > MinX && canScroll) {
+						textNews.transform.localPosition = new Vector3 (scrollX, textNews.transform.localPosition.y, 0);
+						scrollX -= (Time.deltaTime) * speedOfNews;
 				} else 
-						if (count <= MinX && canScroll) {
+						if (scrollX <= MinX && canScroll) {
 								canScroll = false;
-								count = MaxX;
+								scrollX = MaxX;
 						} else if (!canScroll) {
 								DisplayNews ();
 						}
