@@ -15,7 +15,7 @@ public class CameraController : MonoBehaviour
 		/// The static initializer runs before any Start, so this begins at 0.
 		/// </summary>
 		public static float companySpeed = orgCompanySpeed;
-		public static float doCompanyFaster = 0.018f;
+		public static float companySpeedStep = 0.018f;
 		static float orgCompanySpeed;
 
 		// Use this for initialization
@@ -56,6 +56,6 @@ public class CameraController : MonoBehaviour
 				// Each pickup or takeover widens the target view by 0.1 from where it is now, so
 				// zoom-outs add up.
 				cam.targetFOV = cam.currentFOV + 0.1f;
-				companySpeed += doCompanyFaster;
+				companySpeed += companySpeedStep;
 		}
 }
